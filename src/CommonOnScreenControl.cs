@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Empty behaviour; attaching it adds nothing at runtime.
+/// </summary>
+public class CommonOnScreenControl : MonoBehaviour {
+	
+	
+}
