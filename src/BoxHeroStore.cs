@@ -136,7 +136,7 @@ public class BoxHeroStore : MonoBehaviour
             } else {
                 // Passing false for the third flag here, true elsewhere when coins are granted.
                 Modules.UpdatePlayerCoin (costSelectNow, true, false);
-                // Only the selection is saved here through SaveCharacter.
+                // SaveCharacter below saves the selection and the unlocked heroes.
                 Modules.listHeroUnlock.Add (idSelectNow);
                 typeButtonCost = 0;
                 buttonCost.transform.GetChild (0).gameObject.SetActive (true);
