@@ -35,6 +35,7 @@ public class ThidPersonExampleController : MonoBehaviour
 			desireMove.y = 0;
 			desireMove.Normalize();
 			_transform.forward = desireMove;
+			desireMove *= MovementSpeed;
 		}
 
 		desireMove += Physics.gravity;

@@ -323,7 +323,8 @@ public class GameTests
 
         CnInputManager.SetAxis ("Vertical", 1);
         Run (0.02f);
-        Assert.True (helper.transform.position.z > 0 && helper.transform.position.x == 0 && helper.transform.position.y < 0);
+        Assert.True (helper.transform.position.x == 0 && helper.transform.position.y < 0);
+        Assert.Equal (0.2f, helper.transform.position.z, 4);
         Assert.Equal (new Vector3 (0, 0, 1), helper.transform.forward);
         CnInputManager.SetAxis ("Vertical", 0);
         Assert.Equal (new Vector3 (5, 2, 0), follower.transform.position);
